@@ -113,7 +113,7 @@ public static class Host {
 	static void BuildLogo() {
 		new GameObject("logo").AddComponent<logoScript>();
 		music = new GameObject("music");
-		music.AddComponent<AudioSource>().clip = new AudioClip("music");
+		music.AddComponent<AudioSource>();
 		music.AddComponent<musicScript>();
 	}
 

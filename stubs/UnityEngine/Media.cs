@@ -43,7 +43,6 @@ namespace UnityEngine {
 	}
 
 	public class AudioSource : Component {
-		public AudioClip clip;
 		public float volume = 1;
 
 		public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume = 1f) {

@@ -25,13 +25,13 @@ public class destroyObject : MonoBehaviour {
 						whiteBall.ColourChange(2); // change UI text
                     }
                     else if (tag == "black") { // if the ball is black, the other player wins
-                        if (whiteBall.lastText == "1P") // if last text is 1P, player one wins
+                        if (whiteBall.lastText == "1P") // if last text is 1P, player two wins
                         {
-                            whiteBall.Win(1); 
+                            whiteBall.Win(2); 
                         }
-                        else if (whiteBall.lastText == "2P") // if last text is 2P, player two wins
+                        else if (whiteBall.lastText == "2P") // if last text is 2P, player one wins
                         {
-                            whiteBall.Win(2);
+                            whiteBall.Win(1);
                         }
                     }
 					whiteBall.isColourSelected = true; // a colour has been chosen

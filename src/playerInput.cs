@@ -63,8 +63,8 @@ public class playerInput : MonoBehaviour {
 	public GameObject tut4;
 
 	/// <summary>
-	/// Set by MoveCam and cleared on the first shot, so it also marks that the free-game hints are
-	/// still showing.
+	/// Set by MoveCam and cleared on the first shot or by MoveMenu, so it also marks that the
+	/// free-game hints are still showing.
 	/// </summary>
 	bool isGame;
 	bool isChall;
@@ -363,6 +363,10 @@ public class playerInput : MonoBehaviour {
 	public void MoveMenu () {
 		if (isAnimating == false) {
 			gameGUI.SetActive (false);
+			// A game left before its first shot still shows its hints.
+			tut1.SetActive (false);
+			tut2.SetActive (false);
+			isGame = false;
 			
 			notMenu = false;
 			

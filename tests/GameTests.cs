@@ -88,6 +88,9 @@ public class GameTests : IDisposable {
 		Assert.Contains("saveCred=1", File.ReadAllText(Path.Combine(save, "save.txt")));
 		Assert.Equal(0, Camera.main.transform.position.x);
 		Assert.Contains("music: stopped", Play("wait 15"));
+		// back to the menu before any shot
+		Assert.DoesNotContain("player one", Play("press menu", "wait 3"));
+		Assert.False(playerInput.piInst.tut1.activeSelf);
 	}
 
 	[Fact]

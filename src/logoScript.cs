@@ -6,7 +6,7 @@ public class logoScript : MonoBehaviour {
 	float secondsPassed = 0;
 	void Awake(){
 		SaveLoad.Load ();
-		Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 	}
 
 	void FixedUpdate () {

@@ -479,7 +479,7 @@ public class playerInput : MonoBehaviour {
 		if (challNum == 1) {
 			whiteBall.transform.position = new Vector3(0.42f,0.65f,2.03f);
 			
-			ballsCurrent = Instantiate (ballsChall1, new Vector3(0, 0, 0), Quaternion.identity);
+			ballsCurrent = Instantiate (ballsChall1, Vector3.zero, Quaternion.identity);
 			
 			cueballMove.cueballInstance.shotInt = 1;
 			cueballMove.cueballInstance.ShotText();
@@ -488,7 +488,7 @@ public class playerInput : MonoBehaviour {
 		else if (challNum == 2) {
 			whiteBall.transform.position = new Vector3(-1.8f,0.65f,1f);
 			
-			ballsCurrent = Instantiate (ballsChall2, new Vector3(0, 0, 0), Quaternion.identity);
+			ballsCurrent = Instantiate (ballsChall2, Vector3.zero, Quaternion.identity);
 			
 			cueballMove.cueballInstance.shotInt = 1;
 			cueballMove.cueballInstance.ShotText();
@@ -497,7 +497,7 @@ public class playerInput : MonoBehaviour {
 		else if (challNum == 3) {
 			whiteBall.transform.position = new Vector3(0f,0.65f,-0.4f);
 			
-			ballsCurrent = Instantiate (ballsChall3, new Vector3(0, 0, 0), Quaternion.identity);
+			ballsCurrent = Instantiate (ballsChall3, Vector3.zero, Quaternion.identity);
 			
 			cueballMove.cueballInstance.shotInt = 2;
 			cueballMove.cueballInstance.ShotText();
@@ -506,7 +506,7 @@ public class playerInput : MonoBehaviour {
 		else if (challNum == 4) {
 			whiteBall.transform.position = new Vector3(0f,0.65f,-0.4f);
 			
-			ballsCurrent = Instantiate (ballsChall4, new Vector3(0, 0, 0), Quaternion.identity);
+			ballsCurrent = Instantiate (ballsChall4, Vector3.zero, Quaternion.identity);
 			
 			cueballMove.cueballInstance.shotInt = 4;
 			cueballMove.cueballInstance.ShotText();
@@ -515,7 +515,7 @@ public class playerInput : MonoBehaviour {
 		else if (challNum == 5) {
 			whiteBall.transform.position = new Vector3(-1.6f,0.65f,-4f);
 			
-			ballsCurrent = Instantiate (ballsChall5, new Vector3(0, 0, 0), Quaternion.identity);
+			ballsCurrent = Instantiate (ballsChall5, Vector3.zero, Quaternion.identity);
 			
 			cueballMove.cueballInstance.shotInt = 1;
 			cueballMove.cueballInstance.ShotText();
@@ -524,7 +524,7 @@ public class playerInput : MonoBehaviour {
 		else if (challNum == 6) {
 			whiteBall.transform.position = new Vector3(-0.51f,0.65f,1.19f);
 			
-			ballsCurrent = Instantiate (ballsChall6, new Vector3(0, 0, 0), Quaternion.identity);
+			ballsCurrent = Instantiate (ballsChall6, Vector3.zero, Quaternion.identity);
 			
 			cueballMove.cueballInstance.shotInt = 2;
 			cueballMove.cueballInstance.ShotText();
@@ -533,7 +533,7 @@ public class playerInput : MonoBehaviour {
 		else if (challNum == 7) {
 			whiteBall.transform.position = new Vector3(-0.64f,0.65f,-1.35f);
 			
-			ballsCurrent = Instantiate (ballsChall7, new Vector3(0, 0, 0), Quaternion.identity);
+			ballsCurrent = Instantiate (ballsChall7, Vector3.zero, Quaternion.identity);
 			
 			cueballMove.cueballInstance.shotInt = 3;
 			cueballMove.cueballInstance.ShotText();
@@ -542,7 +542,7 @@ public class playerInput : MonoBehaviour {
 		else if (challNum == 8) {
 			whiteBall.transform.position = new Vector3(0f,0.65f,-0.4f);
 			
-			ballsCurrent = Instantiate (ballsChall8, new Vector3(0, 0, 0), Quaternion.identity);
+			ballsCurrent = Instantiate (ballsChall8, Vector3.zero, Quaternion.identity);
 			
 			cueballMove.cueballInstance.shotInt = 4;
 			cueballMove.cueballInstance.ShotText();
@@ -551,7 +551,7 @@ public class playerInput : MonoBehaviour {
 		else if (challNum == 9) {
 			whiteBall.transform.position = new Vector3(0f,0.65f,-0.4f);
 			
-			ballsCurrent = Instantiate (ballsChall9, new Vector3(0, 0, 0), Quaternion.identity);
+			ballsCurrent = Instantiate (ballsChall9, Vector3.zero, Quaternion.identity);
 			
 			cueballMove.cueballInstance.shotInt = 6;
 			cueballMove.cueballInstance.ShotText();
@@ -560,7 +560,7 @@ public class playerInput : MonoBehaviour {
 		else if (challNum == 10) {
 			whiteBall.transform.position = new Vector3(-0.03f,0.65f,-0.4f);
 			
-			ballsCurrent = Instantiate (ballsChall10, new Vector3(0, 0, 0), Quaternion.identity);
+			ballsCurrent = Instantiate (ballsChall10, Vector3.zero, Quaternion.identity);
 			
 			cueballMove.cueballInstance.shotInt = 1;
 			cueballMove.cueballInstance.ShotText();
@@ -569,7 +569,7 @@ public class playerInput : MonoBehaviour {
 		else if (challNum == 11) {
 			whiteBall.transform.position = new Vector3(-0.03f,0.65f,-3.18f);
 			
-			ballsCurrent = Instantiate (ballsChall11, new Vector3(0, 0, 0), Quaternion.identity);
+			ballsCurrent = Instantiate (ballsChall11, Vector3.zero, Quaternion.identity);
 			
 			cueballMove.cueballInstance.shotInt = 6;
 			cueballMove.cueballInstance.ShotText();
@@ -578,7 +578,7 @@ public class playerInput : MonoBehaviour {
 		else if (challNum == 12) {
 			whiteBall.transform.position = new Vector3(-0.03f,0.65f,-3.18f);
 			
-			ballsCurrent = Instantiate (ballsChall12, new Vector3(0, 0, 0), Quaternion.identity);
+			ballsCurrent = Instantiate (ballsChall12, Vector3.zero, Quaternion.identity);
 			
 			// Level 12 gives 16 shots, the most of any level; others give 1 to 6.
 			cueballMove.cueballInstance.shotInt = 16;

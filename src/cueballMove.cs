@@ -7,7 +7,7 @@ public class cueballMove : MonoBehaviour {
 	private float speed = 58; // speed multiplier when the white ball hits
 	public GameObject[] balls; // all balls in the scene
 	private GameObject[] challengeBalls; // challenge level balls
-	private bool isBallStop; // if all balls are stopped
+	private bool isBallMoving; // if any ball is still moving
 	public GameObject cam; // main camera
 	public GameObject playerTextOb; // player text variable
 	private string playerTextObString = "Player One!"; // default What to display text
@@ -72,15 +72,14 @@ public class cueballMove : MonoBehaviour {
 	}
 
 	void allStop() { // this checks if every ball is stopped
-		// isBallStop ends true when any ball is still moving. False means every ball has stopped.
-		isBallStop = false; // reset this bool
+		isBallMoving = false; // reset this bool
 		if(!isNotGame) { // if this is not in challenge mode
 			foreach (GameObject ball in balls) { // for each ball in the ball game object, created an integer ball in a foreach loop, loops through each ball
 				// Pocketed balls are destroyed by destroyObject, and destroyed objects compare
 				// equal to null, so they are skipped.
 				if (ball != null) { // if that ball is not null, thus a ball is always there; waits properly for ball to fly into pocket
 					if (ball.GetComponent<Rigidbody>().velocity.magnitude > 0.025f) { // if the ball is faster than the threshold, using magnitude to check uniformly in all xyz directions
-						isBallStop = true; // set ball stop to true, since at least one ball is faster
+						isBallMoving = true; // set ball moving to true, since at least one ball is faster
 					}
 				}
 			}
@@ -91,12 +90,12 @@ public class cueballMove : MonoBehaviour {
 			foreach (GameObject ball in challengeBalls) { // for each ball in the ball game object, created an integer ball in a foreach loop, loops through each ball
 				if (ball != null) { // if that ball is not null, thus a ball is always there; waits properly for ball to fly into pocket
 					if (ball.GetComponent<Rigidbody>().velocity.magnitude > 0.025f) { // if the ball is faster than the threshold, using magnitude to check uniformly in all xyz directions
-						isBallStop = true; // set ball stop to true, since at least one ball is faster
+						isBallMoving = true; // set ball moving to true, since at least one ball is faster
 					}
 				}
 			}
 		}
-		if(!isBallStop) { // if all balls are stopped, the game then checks a lot of variables
+		if(!isBallMoving) { // if all balls are stopped, the game then checks a lot of variables
 			isWhiteMoving = false; // white is no longer moving
 			if(!isNotGame) { // if this is not a challenge level, it checks game state normally, otherwise, it will increment, set text colour, or end the level
 				CheckTurnStatus(); // checks the game state: stopped/ended

@@ -11,7 +11,7 @@ public class cueballMove : MonoBehaviour {
 	public GameObject cam; // main camera
 	public GameObject playerTextOb; // player text variable
 	private string playerTextObString = "Player One!"; // default What to display text
-	private float dist; // float used for velocity of the white ball
+	private float force; // force multiplier on the white ball
 	private Vector3 moveAngle; // Vector 3 angle to move the cueball towards
 	private Rigidbody whiteRB; // RigidBody component of this ball
 	public bool isWhiteMoving; // if white is moving
@@ -131,10 +131,10 @@ public class cueballMove : MonoBehaviour {
 			// Force grows exponentially with distance from the ripple's centre: at 0 units it is
 			// 58, at 0.5 about 441.7 (58^1.5), at 1 it is 3364 (58^2). A ball near the edge of the
 			// ripple is pushed much harder than one at its centre.
-			dist = Mathf.Pow(speed, distRaw + 1f); // force multiplier from the distance
+			force = Mathf.Pow(speed, distRaw + 1f); // force multiplier from the distance
 			// The y part is dropped so the push stays flat on the table. Because moveAngle was
 			// normalised in 3D, any height difference shortens the flat push.
-			GetComponent<Rigidbody>().AddForce(new Vector3(moveAngle.x*dist, 0, moveAngle.z*dist)); // add force effect in direction of the main camera from the trigger effector
+			GetComponent<Rigidbody>().AddForce(new Vector3(moveAngle.x*force, 0, moveAngle.z*force)); // add force effect in direction of the main camera from the trigger effector
 			// Each ripple pushes the white ball once. The isHit check in the condition above
 			// depends on this flag.
 			other.transform.GetComponent<shock>().isHit = true; // set that the shock has hit the ball, so it will not hit the ball again, preventing multiple hits

@@ -72,7 +72,7 @@ public class playerInput : MonoBehaviour {
 	/// Makes CamChange show playGUI after a challenge glide; isChall is checked first and wins if
 	/// both are set.
 	/// </summary>
-	bool isChall2;
+	bool isChallLevel;
 	
 	//All skyboxes
 	public Material sky1;
@@ -209,7 +209,7 @@ public class playerInput : MonoBehaviour {
 			// Set after SetupChallenge, which does not read it; ReloadChallenge uses it later to
 			// rebuild this level.
 			ballsLast = 1;
-			isChall2 = true;
+			isChallLevel = true;
 
 			StartCoroutine (CamChange(new Vector3(0,10,0)));
 		}
@@ -219,7 +219,7 @@ public class playerInput : MonoBehaviour {
 		if(varScript.varInst != null && varScript.varInst.gameCredits > 0 && isAnimating == false) {
 			SetupChallenge(2);
 			ballsLast = 2;
-			isChall2 = true;
+			isChallLevel = true;
 
 			StartCoroutine (CamChange(new Vector3(0,10,0)));
 		}
@@ -229,7 +229,7 @@ public class playerInput : MonoBehaviour {
 		if(varScript.varInst != null && varScript.varInst.gameCredits > 0 && isAnimating == false) {
 			SetupChallenge(3);
 			ballsLast = 3;
-			isChall2 = true;
+			isChallLevel = true;
 
 			StartCoroutine (CamChange(new Vector3(0,10,0)));
 		}
@@ -239,7 +239,7 @@ public class playerInput : MonoBehaviour {
 		if(varScript.varInst != null && varScript.varInst.gameCredits > 0 && isAnimating == false) {
 			SetupChallenge(4);
 			ballsLast = 4;
-			isChall2 = true;
+			isChallLevel = true;
 
 			StartCoroutine (CamChange(new Vector3(0,10,0)));
 		}
@@ -249,7 +249,7 @@ public class playerInput : MonoBehaviour {
 		if(varScript.varInst != null && varScript.varInst.gameCredits > 0 && isAnimating == false) {
 			SetupChallenge(5);
 			ballsLast = 5;
-			isChall2 = true;
+			isChallLevel = true;
 
 			StartCoroutine (CamChange(new Vector3(0,10,0)));
 		}
@@ -259,7 +259,7 @@ public class playerInput : MonoBehaviour {
 		if(varScript.varInst != null && varScript.varInst.gameCredits > 0 && isAnimating == false) {
 			SetupChallenge(6);
 			ballsLast = 6;
-			isChall2 = true;
+			isChallLevel = true;
 
 			StartCoroutine (CamChange(new Vector3(0,10,0)));
 		}
@@ -269,7 +269,7 @@ public class playerInput : MonoBehaviour {
 		if(varScript.varInst != null && varScript.varInst.gameCredits > 0 && isAnimating == false) {
 			SetupChallenge(7);
 			ballsLast = 7;
-			isChall2 = true;
+			isChallLevel = true;
 			
 			StartCoroutine (CamChange(new Vector3(0,10,0)));
 		}
@@ -279,7 +279,7 @@ public class playerInput : MonoBehaviour {
 		if(varScript.varInst != null && varScript.varInst.gameCredits > 0 && isAnimating == false) {
 			SetupChallenge(8);
 			ballsLast = 8;
-			isChall2 = true;
+			isChallLevel = true;
 
 			StartCoroutine (CamChange(new Vector3(0,10,0)));
 		}
@@ -289,7 +289,7 @@ public class playerInput : MonoBehaviour {
 		if(varScript.varInst != null && varScript.varInst.gameCredits > 0 && isAnimating == false) {
 			SetupChallenge(9);
 			ballsLast = 9;
-			isChall2 = true;
+			isChallLevel = true;
 
 			StartCoroutine (CamChange(new Vector3(0,10,0)));
 		}
@@ -299,7 +299,7 @@ public class playerInput : MonoBehaviour {
 		if(varScript.varInst != null && varScript.varInst.gameCredits > 0 && isAnimating == false) {
 			SetupChallenge(10);
 			ballsLast = 10;
-			isChall2 = true;
+			isChallLevel = true;
 
 			StartCoroutine (CamChange(new Vector3(0,10,0)));
 		}
@@ -309,7 +309,7 @@ public class playerInput : MonoBehaviour {
 		if(varScript.varInst != null && varScript.varInst.gameCredits > 0 && isAnimating == false) {
 			SetupChallenge(11);
 			ballsLast = 11;
-			isChall2 = true;
+			isChallLevel = true;
 
 			StartCoroutine (CamChange(new Vector3(0,10,0)));
 		}
@@ -319,7 +319,7 @@ public class playerInput : MonoBehaviour {
 		if(varScript.varInst != null && varScript.varInst.gameCredits > 0 && isAnimating == false) {
 			SetupChallenge(12);
 			ballsLast = 12;
-			isChall2 = true;
+			isChallLevel = true;
 
 			StartCoroutine (CamChange(new Vector3(0,10,0)));
 		}
@@ -438,13 +438,13 @@ public class playerInput : MonoBehaviour {
 			}
 		}
 		
-		else if (isChall2 == true) {
+		else if (isChallLevel == true) {
 			// tut4 follows tut3 only while the level 1 hint is still up.
 			if(tut3.activeSelf == true) {
 				tut4.SetActive(true);
 			}
 			playGUI.SetActive (true);
-			isChall2 = false;
+			isChallLevel = false;
 		}
 		
 		isAnimating = false;
